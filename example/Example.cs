@@ -11,7 +11,6 @@ public class Example {
 	public Bullet bullet;
 	public CameraController cameras;
 	public MonsterController monster;
-	public WeakPoint weakPoint;
 	public SpawnHomies spawner;
 
 	static void Main() {
@@ -55,8 +54,7 @@ public class Example {
 		s.monster.weakpointMaterial = new Material();
 		s.monster.explodeEffect = Effect("monster explosion", s.monster.transform);
 		s.monster.dieEffect = Effect("monster death", s.monster.transform);
-		s.weakPoint = s.monster.gameObject.AddComponent<WeakPoint>();
-		s.weakPoint.effectedTarget = s.monster;
+		s.monster.gameObject.AddComponent<WeakPoint>().effectedTarget = s.monster;
 		s.spawner = s.monster.gameObject.AddComponent<SpawnHomies>();
 		s.spawner.target = s.cityWeakPoint.transform;
 		s.spawner.bulletModel = Model("minion", "damage");
