@@ -58,6 +58,7 @@ public class Example {
 		s.spawner = s.monster.gameObject.AddComponent<SpawnHomies>();
 		s.spawner.target = s.cityWeakPoint.transform;
 		s.spawner.bulletModel = Model("minion", "damage");
+		s.spawner.bulletSpeed = 1;
 		s.monster.spawnHomies = s.spawner;
 		return s;
 	}

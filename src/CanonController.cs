@@ -23,8 +23,8 @@ public class CanonController : MonoBehaviour {
 		float rightLeft = Input.GetAxis("Horizontal");
 		float upDown = Input.GetAxis("Vertical");
 
-		// Axis input and arrow keys both rotate, so holding an arrow key that is also bound to the
-		// axis turns at up to double speed.
+		// The arrow keys rotate only while their axis reads 0, so a key that is also bound to the
+		// axis doesn't turn twice.
 		if (rightLeft != 0)
 		{
 			rotHor.Rotate(new Vector3(0, rightLeft * scrollSpeed * Time.deltaTime, 0f));
@@ -36,20 +36,20 @@ public class CanonController : MonoBehaviour {
 			rotVert.Rotate(new Vector3(0f, 0, upDown * scrollSpeed * Time.deltaTime));
 		}
 			
-		if (Input.GetKey("right"))
+		if (rightLeft == 0 && Input.GetKey("right"))
 			rotHor.Rotate(new Vector3(0, scrollSpeed * Time.deltaTime, 0f));
-		if (Input.GetKey("left"))
+		if (rightLeft == 0 && Input.GetKey("left"))
 			rotHor.Rotate(new Vector3(0, -1 * scrollSpeed * Time.deltaTime, 0f));
-		if (Input.GetKey("up"))
+		if (upDown == 0 && Input.GetKey("up"))
 			rotVert.Rotate(new Vector3(0f, 0, scrollSpeed * Time.deltaTime));
-		if (Input.GetKey("down"))
+		if (upDown == 0 && Input.GetKey("down"))
 			rotVert.Rotate(new Vector3(0f, 0, -1 * scrollSpeed * Time.deltaTime));
 
-		// The zoom steps once per key press by scrollSpeed degrees, with no clamp on the field of
-		// view.
+		// The zoom steps once per key press by scrollSpeed degrees, within the 1 to 179 degrees
+		// that a camera's field of view allows.
 		if (Input.GetKeyDown("w")) 
-			canonCam.fieldOfView -= scrollSpeed;
+			canonCam.fieldOfView = Mathf.Clamp(canonCam.fieldOfView - scrollSpeed, 1, 179);
 		if (Input.GetKeyDown("s")) 
-			canonCam.fieldOfView += scrollSpeed;
+			canonCam.fieldOfView = Mathf.Clamp(canonCam.fieldOfView + scrollSpeed, 1, 179);
 	}
 }

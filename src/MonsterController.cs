@@ -29,6 +29,9 @@ public class MonsterController : MonoBehaviour {
 		if (health < 0)
 		{
 			die("oh noes i ded");
+			// The dead monster can't run the flash, so its weak point is left black.
+			weakpointMaterial.color = Color.black;
+			return;
 		}
         weakpointMaterial.color = Color.red;
         StartCoroutine(flash());

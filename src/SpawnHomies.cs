@@ -27,8 +27,7 @@ public class SpawnHomies : MonoBehaviour {
 		// bulletLifeTime.
 		clone.gameObject.name = Time.fixedTime.ToString();
 		bulletManager.Add(clone);
-		// Speed is scaled by the frame time, so the launch velocity depends on frame rate.
-		clone.velocity = transform.forward * bulletSpeed * Time.deltaTime;;
+		clone.velocity = transform.forward * bulletSpeed;;
 	}
 	
 	// Update is called once per frame

@@ -65,9 +65,9 @@ public class JobTests {
 	[Fact]
 	public void KeysTurnTiltAndZoomTheCannon() {
 		Run(0.1f, "left");
-		Assert.Equal(82, s.canon.rotHor.rotation.eulerAngles.y, 3);
+		Assert.Equal(86, s.canon.rotHor.rotation.eulerAngles.y, 3);
 		Run(0.1f, "up");
-		Assert.Equal(8, s.canon.rotVert.rotation.eulerAngles.z, 3);
+		Assert.Equal(4, s.canon.rotVert.rotation.eulerAngles.z, 3);
 		Run(0.2f, "w");
 		Assert.Equal(20, s.canon.canonCam.fieldOfView);
 		Run(0.1f, "s");

@@ -135,7 +135,10 @@ namespace UnityEngine {
 		internal readonly float seconds;
 		public WaitForSeconds(float seconds) => this.seconds = seconds;
 	}
-	public static class Mathf { public static float Cos(float f) => MathF.Cos(f); }
+	public static class Mathf {
+		public static float Cos(float f) => MathF.Cos(f);
+		public static float Clamp(float value, float min, float max) => Math.Clamp(value, min, max);
+	}
 	public static class Time { public static float deltaTime, fixedTime; }
 	public static class Debug {
 		public static void Log(object message) => Console.WriteLine(message);
