@@ -11,10 +11,10 @@ public class Homie : MonoBehaviour {
 		{
 			// Without an assigned target, the first object tagged globalTarget is chased, and the
 			// minion stays still if none exists.
-			GameObject[] girl = GameObject.FindGameObjectsWithTag("globalTarget");
-			if (girl.Length > 0)
+			GameObject[] globalTargets = GameObject.FindGameObjectsWithTag("globalTarget");
+			if (globalTargets.Length > 0)
 			{
-				target = girl[0].transform;
+				target = globalTargets[0].transform;
 			}
 		}
 	}
