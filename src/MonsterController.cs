@@ -75,7 +75,7 @@ public class MonsterController : MonoBehaviour {
 	
 		Vector3 pos = gameObject.transform.position;
 
-		float sineVal = Mathf.Cos(57.29578f * pos.x * .01f* Time.deltaTime);
+		float sineVal = Mathf.Cos(Mathf.Rad2Deg * pos.x * .01f* Time.deltaTime);
 
 		gameObject.transform.Translate(new Vector3(-speed*Time.deltaTime, 0, 0));
 

@@ -136,6 +136,7 @@ namespace UnityEngine {
 		public WaitForSeconds(float seconds) => this.seconds = seconds;
 	}
 	public static class Mathf {
+		public const float Rad2Deg = 180 / MathF.PI;
 		public static float Cos(float f) => MathF.Cos(f);
 		public static float Clamp(float value, float min, float max) => Math.Clamp(value, min, max);
 	}
