@@ -27,7 +27,7 @@ public class SpawnHomies : MonoBehaviour {
 		// bulletLifeTime.
 		clone.gameObject.name = Time.fixedTime.ToString();
 		bulletManager.Add(clone);
-		clone.velocity = transform.forward * bulletSpeed;;
+		clone.velocity = transform.forward * bulletSpeed;
 	}
 	
 	// Update is called once per frame
