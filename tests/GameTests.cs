@@ -1,5 +1,5 @@
-// One test a job of the game, each on the example's scene laid out afresh and driven through the
-// engine stand-in's frames. The engine's state is static, so the tests run one at a time.
+// One test for each thing the game does, on the example's scene laid out afresh and driven
+// through the engine stand-in's frames. The engine's state is static, so the tests run one at a time.
 using System;
 using System.IO;
 using UnityEngine;
@@ -7,11 +7,11 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public class JobTests {
+public class GameTests {
 	readonly Example s = Example.Lay();
 	readonly StringWriter log = new StringWriter();
 
-	public JobTests() => Console.SetOut(log);
+	public GameTests() => Console.SetOut(log);
 
 	static void Run(float seconds, params string[] input) {
 		for (float end = Time.fixedTime + seconds - 0.05f; Time.fixedTime < end;) Engine.Frame(0.1f, input);
